@@ -4,7 +4,7 @@ using System.Linq;
 using System.IO;
 using System.Xml;
 using NGValidator;
-using JaldaRexGlobals;
+using NGSolutionGlobals;
 
 namespace NGADFMachine
 {
@@ -343,7 +343,7 @@ namespace NGADFMachine
                         // The count is the lesser of 100 and the rules remaining. For 150 rules,
                         // chunk 0 takes 100 and chunk 1 takes 150 - 100 = 50.
                         ADFRuleSetBuffers[0].Rules = ruleSetList.GetRange(ctr * 100, ruleSetList.Count > ((ctr + 1) * 100) ? 100 : (ruleSetList.Count - ctr * 100));
-                        ADFRuleSetBuffer = ADFRuleMachine.Instance.GetADFBuffer(ADFRuleSetBuffers, GlobalEnumerations.ADFBufferType.Comma);
+                        ADFRuleSetBuffer = ADFRuleMachine.Instance.GetADFBuffer(ADFRuleSetBuffers, GlobalEnumerations.ADFBufferType.WithSpaces);
                         // The key is the version padded to six characters, then "-" and the chunk
                         // index, for example "1.2   -0". Keys must be unique per version and
                         // chunk, because Dictionary.Add throws on a duplicate key.
