@@ -88,7 +88,7 @@ namespace NGADFMachine
                 string DateTimeNow = DateTime.Now.ToString("MMddyyHHmmss");
                 string fileNameWithoutEx = Path.GetFileNameWithoutExtension(fileName);
                 string fileNameWithDate = fileNameWithoutEx + DateTimeNow + Path.GetExtension(fileName);
-                return fileInfoToEvaluate.DirectoryName + "\\" + fileNameWithDate;
+                return Path.Combine(fileInfoToEvaluate.DirectoryName, fileNameWithDate);
             }
             return fileName;
         }
