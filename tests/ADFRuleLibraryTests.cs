@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -10,9 +11,14 @@ using Xunit;
 
 namespace NGADFMachine.Tests
 {
-    public class ADFRuleLibraryTests
+    public class ADFRuleLibraryTests : IDisposable
     {
         private readonly string folder = Directory.CreateTempSubdirectory("adflib").FullName;
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
 
         /// <summary>
         /// The sample buffer's rules, repeated as needed, under the given names
