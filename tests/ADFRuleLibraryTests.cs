@@ -100,8 +100,9 @@ namespace NGADFMachine.Tests
         public void ImportFromFileOverwritesOrRenames()
         {
             string import = Path.Combine(folder, "import.ADFLIB");
-            ADFRuleMachine.Instance.ExportToFile(Rules("x", "One"), import);
-            string importedBuffer = BufferOf(Rules("x", "One").Skip(1).ToList());
+            List<ADFRule> imported = Rules("x", "One");
+            ADFRuleMachine.Instance.ExportToFile(imported, import);
+            string importedBuffer = BufferOf(imported.Skip(1).ToList());
 
             Library("One", "Two");
             Assert.True(ADFRuleMachine.Instance.ImportFromFile(import, true));
