@@ -186,15 +186,14 @@ namespace NGADFMachine
         /// This library utilises the ADFRuleMachine to get the ADfbuffer for each rule , serializes it and saves it to the library file path
         /// </summary>
         /// <param name="RuleToSave">The rule set which is to be saved</param>
-        /// <returns>True</returns>
+        /// <returns>True/False, as the export returns</returns>
         public bool SaveRuleLibrary(List<ADFRule> RuleToSave)
         {
             bool returnValue = false;
             string FilePath = this.LibraryPath;
             try
             {
-                ExportToFile(RuleToSave, FilePath);
-                returnValue = true;
+                returnValue = ExportToFile(RuleToSave, FilePath);
             }
             catch (IOException ioEx)
             {
@@ -313,7 +312,7 @@ namespace NGADFMachine
                 // Passing overwrite = true deletes any existing file at this path and keeps the
                 // same name. The FileMode.Create that follows then starts from an empty file.
                 string filePath = FileExistenceCheck(FilePath, true);
-                FileStream fileStreamToSave = new FileStream(filePath, FileMode.Create);
+                using FileStream fileStreamToSave = new FileStream(filePath, FileMode.Create);
                 Dictionary<string, List<ADFRule>> SeparatedRuleSets = new Dictionary<string, List<ADFRule>>();
                 foreach (ADFRule rule in RulesToSave)
                 {

@@ -153,10 +153,11 @@ namespace NGADFMachine
                 List<ADFAction> AllActions = adfGlobalData.ActionLibrary.ActionListUngrouped;
 
                 // The leading space lets the Replace strip the " 0x" in front of every byte,
-                // including the first one, when the buffer is in the spaced format. ToUpper makes
-                // the match and the hex opcodes independent of case.
+                // including the first one, when the buffer is in the spaced format. A buffer in
+                // the no-spaces format has no " 0x", so the Trim drops the leading space left
+                // there. ToUpper makes the match and the hex opcodes independent of case.
                 string processedBuffer = " " + ADFBuffer.Trim().ToUpper();
-                processedBuffer = processedBuffer.Replace(" 0X", "");
+                processedBuffer = processedBuffer.Replace(" 0X", "").Trim();
 
                 int RuleSetRulecount = 0;
                 int Rulesetindex = 0;
@@ -406,6 +407,10 @@ namespace NGADFMachine
                                                             }
                                                         }
                                                     }
+                                                }
+                                                if (adfAction == null)
+                                                {
+                                                    throw new Exception("Invalid ADF action buffer");
                                                 }
                                                 rule.AddAction(adfAction);
                                             }
@@ -1092,9 +1097,9 @@ namespace NGADFMachine
         }
 
         /// <summary>
-        /// Each character is written as its code in at least two hex digits, after a one-byte
-        /// length. For example, "AB" becomes "024142". The length byte is X2, so strings over 255
-        /// characters need more than two digits.
+        /// Each character is written as its code in two hex digits, after a one-byte length. A
+        /// character above 255 does not fit a byte and throws. For example, "AB" becomes "024142".
+        /// The length byte is X2, so strings over 255 characters need more than two digits.
         /// </summary>
         string GetBSTRinHex(string ASCIIstr)
         {
@@ -1104,7 +1109,7 @@ namespace NGADFMachine
 
             foreach (char c in ASCIIstr)
             {
-                hex = hex + Convert.ToInt32(c).ToString("X2");
+                hex = hex + Convert.ToByte(c).ToString("X2");
             }
             return hex;
         }

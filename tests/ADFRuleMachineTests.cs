@@ -113,8 +113,11 @@ namespace NGADFMachine.Tests
             Dictionary<int, ADFRuleSet> ruleSets = ADFRuleMachine.Instance.GetADFRuleSets(Buffer, ref globalData);
 
             Assert.Equal(Buffer, ADFRuleMachine.Instance.GetADFBuffer(ruleSets, GlobalEnumerations.ADFBufferType.WithSpaces));
-            Assert.Equal(Buffer.Replace("0x", "").Replace(" ", ""),
-                ADFRuleMachine.Instance.GetADFBuffer(ruleSets, GlobalEnumerations.ADFBufferType.NoSpaces));
+            string noSpaces = ADFRuleMachine.Instance.GetADFBuffer(ruleSets, GlobalEnumerations.ADFBufferType.NoSpaces);
+            Assert.Equal(Buffer.Replace("0x", "").Replace(" ", ""), noSpaces);
+            // The no-spaces form parses back to the same rule sets.
+            Assert.Equal(Buffer, ADFRuleMachine.Instance.GetADFBuffer(
+                ADFRuleMachine.Instance.GetADFRuleSets(noSpaces, ref globalData), GlobalEnumerations.ADFBufferType.WithSpaces));
         }
 
         [Fact]
