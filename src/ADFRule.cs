@@ -108,7 +108,7 @@ namespace NGADFMachine
         public string StringToMatch { get; private set; }
 
         /// <summary>
-        /// Where the string must stand: 0 the whole code, 1 anywhere, else that position
+        /// Where the string must stand: 0 anywhere, 1 at the start, else that position
         /// </summary>
         public int StringToMatchPosition { get; set; }
 

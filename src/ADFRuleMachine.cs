@@ -116,7 +116,7 @@ namespace NGADFMachine
 
             // These default limits are 50 action units per rule, 50 criteria units per rule and a
             // total of 256.
-            return InitialiseADF(ADFVersion, SupportedCodeTypes, 50, 50, 256);
+            return InitialiseADF(ADFVersion, SupportedCodeTypes, ADFConstants.ACTION_MEM_PER_RULE_MAX, ADFConstants.CRITERIA_MEM_PER_RULE_MAX, ADFConstants.TOT_MEMORY_MAX);
         }
 
 
@@ -128,7 +128,7 @@ namespace NGADFMachine
         public ADFGlobalData InitialiseADF(string ADFVersion)
         {
             ADFGlobalData globalData = InitialiseADF(ADFVersion,
-                                                     new List<string>(), 50, 50, 256);
+                                                     new List<string>(), ADFConstants.ACTION_MEM_PER_RULE_MAX, ADFConstants.CRITERIA_MEM_PER_RULE_MAX, ADFConstants.TOT_MEMORY_MAX);
             return globalData;
         }
 
@@ -177,10 +177,10 @@ namespace NGADFMachine
                     string rulebuffer = processedBuffer.Substring(0, RuleSetRulecount);
                     processedBuffer = processedBuffer.Remove(0, RuleSetRulecount);
 
-                    string ruleType = rulebuffer.Substring(0, "11".Length);
-                    rulebuffer = rulebuffer.Remove(0, "11".Length);
+                    string ruleType = rulebuffer.Substring(0, ADFConstants.CRITERIA_START_ID.Length);
+                    rulebuffer = rulebuffer.Remove(0, ADFConstants.CRITERIA_START_ID.Length);
 
-                    if (ruleType == "11" || ruleType == "10")
+                    if (ruleType == ADFConstants.CRITERIA_START_ID || ruleType == ADFConstants.CRITERIA_START_ID_2)
                     {
                         ADFRule rule = new ADFRule(ref adfGlobalData);
 
@@ -199,7 +199,7 @@ namespace NGADFMachine
                             switch (opcode)
                             {
                                 // Process Selected Barcode Types
-                                case 'D':
+                                case ADFConstants.CRITERIA_CODETYPE_ID:
                                     {
                                         int barcodeKey = Convert.ToInt32(rulebuffer.Substring(0, 2), 16); // Corresponding to ADFValue
                                         rulebuffer = rulebuffer.Remove(0, 2);
@@ -210,7 +210,7 @@ namespace NGADFMachine
                                         break;
                                     }
                                 // Process barcode length definition
-                                case '7':
+                                case ADFConstants.CRITERIA_CODELENGTH_ID:
                                     {
                                         rule.BarcodeLength = Convert.ToInt32(rulebuffer.Substring(0, 2), 16);
                                         rulebuffer = rulebuffer.Remove(0, 2);
@@ -219,8 +219,8 @@ namespace NGADFMachine
                                         rule.CodeLengthSelection = (rule.BarcodeLength == 0 ? 0 : 1);
                                         break;
                                     }
-                                // Process String to Match
-                                case 'C':
+                                // Process String to Match anywhere
+                                case ADFConstants.CRITERIA_STRMATCH_ANYWHERE_ID:
                                     {
                                         rule.StringToMatchPosition = 0;
                                         rule.StringToMatchPositionOption = 0;
@@ -233,10 +233,10 @@ namespace NGADFMachine
                                         break;
                                     }
 
-                                // Process String to Match
-                                case '8':
+                                // Process String to Match at the start
+                                case ADFConstants.CRITERIA_STRMATCH_START_ID:
                                     {
-                                        // Opcode 8 is the "any position" form, stored as position
+                                        // Opcode 8 is the "at the start" form, stored as position
                                         // 1 so that GetADFBuffer writes it back as opcode 8.
                                         rule.StringToMatchPosition = 1;
                                         rule.StringToMatchPositionOption = 1;
@@ -247,7 +247,7 @@ namespace NGADFMachine
                                     }
 
                                 // Process string to match at position
-                                case '9':
+                                case ADFConstants.CRITERIA_STRMATCH_AT_ID:
                                     {
                                         // Opcode 9 carries a position byte ahead of the
                                         // length-prefixed string.
@@ -262,7 +262,7 @@ namespace NGADFMachine
                                     }
 
                                 // Process ruleset target index
-                                case 'A':
+                                case ADFConstants.CRITERIA_RULESET_ID:
                                     {
                                         // The target rule set is a single hex digit. It must be a
                                         // key already present in RuleSets (0 to 4), otherwise
@@ -271,12 +271,12 @@ namespace NGADFMachine
                                         rulebuffer = rulebuffer.Remove(0, 1);
                                         break;
                                     }
-                                case 'F':
+                                case ADFConstants.CRITERIA_END_ID:
                                     {
                                         while (rulebuffer.Length >= 1)
                                         {
                                             // All action opcodes are E followed by 1 digit 
-                                            if (rulebuffer == Convert.ToString('E'))
+                                            if (rulebuffer == Convert.ToString(ADFConstants.PLACEHOLDER_CHAR))
                                             {
                                                 break;
                                             }
@@ -285,7 +285,7 @@ namespace NGADFMachine
                                                 int maybeAnAction = 0;
 
                                                 // Check if we have an action opcode at the start
-                                                maybeAnAction = Convert.ToInt32((Convert.ToString('E') + rulebuffer.Substring(0, 1)), 16);
+                                                maybeAnAction = Convert.ToInt32((Convert.ToString(ADFConstants.PLACEHOLDER_CHAR) + rulebuffer.Substring(0, 1)), 16);
 
                                                 if (AllActions.Where(c => c.ADFValue == maybeAnAction).Any())
                                                 {
@@ -421,7 +421,7 @@ namespace NGADFMachine
                                 // character at a time without effect. This is how the 'E' padding
                                 // after the criteria is passed over.
                                 case 'B':
-                                case 'E':
+                                case ADFConstants.PLACEHOLDER_CHAR:
                                 default:
                                     {
                                         // Unsupported opcodes and padding are skipped
@@ -468,54 +468,54 @@ namespace NGADFMachine
                 // Rule sets other than 0 tag each rule with 'A' plus the set index, and the parser
                 // routes the rule back to that set. Rules without the tag land in set 0. Only one
                 // character is read back as a hex digit, so the index must stay a single digit.
-                string h = Ruleset.Index == 0 ? string.Empty : (Convert.ToString('A') + Ruleset.Index.ToString());
+                string h = Ruleset.Index == 0 ? string.Empty : (Convert.ToString(ADFConstants.CRITERIA_RULESET_ID) + Ruleset.Index.ToString());
 
                 foreach (ADFRule rule in Ruleset.Rules)
                 {
                     string RuleBuffer = "";
 
                     // Rules are always written with type "11". The parser also accepts "10".
-                    RuleBuffer += "11";
+                    RuleBuffer += ADFConstants.CRITERIA_START_ID;
                     RuleBuffer += h;
 
                     // Selected Barcodes
                     foreach (ADFBarcode barcode in rule.SelectedBarcodes)
                     {
-                        RuleBuffer = RuleBuffer + Convert.ToString('D') + barcode.ADFValue.ToString("X2");
+                        RuleBuffer = RuleBuffer + Convert.ToString(ADFConstants.CRITERIA_CODETYPE_ID) + barcode.ADFValue.ToString("X2");
                     }
 
-                    RuleBuffer += (rule.BarcodeLength == 0 ? string.Empty : Convert.ToString('7') + rule.BarcodeLength.ToString("X2"));
+                    RuleBuffer += (rule.BarcodeLength == 0 ? string.Empty : Convert.ToString(ADFConstants.CRITERIA_CODELENGTH_ID) + rule.BarcodeLength.ToString("X2"));
 
                     if (rule.StringToMatch.Length != 0)
                     {
-                        // Position 0 means the whole code must match (opcode C), 1 means the
-                        // string may appear anywhere (opcode 8), and any other value is written as
+                        // Position 0 means the string may appear anywhere (opcode C), 1 means
+                        // the code must start with it (opcode 8), and any other value is written as
                         // opcode 9 followed by the position byte. The parser maps these opcodes
                         // back to the same positions.
                         switch (rule.StringToMatchPosition)
                         {
-                            // Absolute image
+                            // Image anywhere
                             case 0:
                                 {
-                                    RuleBuffer = RuleBuffer + Convert.ToString('C') +
+                                    RuleBuffer = RuleBuffer + Convert.ToString(ADFConstants.CRITERIA_STRMATCH_ANYWHERE_ID) +
                                                  GetBSTRinHex(rule.StringToMatch);
                                     break;
                                 }
-                            // Image at any position
+                            // Image at the start
                             case 1:
                                 {
-                                    RuleBuffer = RuleBuffer + Convert.ToString('8') + GetBSTRinHex(rule.StringToMatch);
+                                    RuleBuffer = RuleBuffer + Convert.ToString(ADFConstants.CRITERIA_STRMATCH_START_ID) + GetBSTRinHex(rule.StringToMatch);
                                     break;
                                 }
 
                             // Image in a given position
                             default:
-                                RuleBuffer = RuleBuffer + Convert.ToString('9') + rule.StringToMatchPosition.ToString("X2") + GetBSTRinHex(rule.StringToMatch);
+                                RuleBuffer = RuleBuffer + Convert.ToString(ADFConstants.CRITERIA_STRMATCH_AT_ID) + rule.StringToMatchPosition.ToString("X2") + GetBSTRinHex(rule.StringToMatch);
                                 break;
                         }
                     }
 
-                    RuleBuffer = RuleBuffer + Convert.ToString('F');
+                    RuleBuffer = RuleBuffer + Convert.ToString(ADFConstants.CRITERIA_END_ID);
 
                     // Add each action to the buffer
                     foreach (ADFAction action in rule.ADFActions)
@@ -524,7 +524,7 @@ namespace NGADFMachine
                         // example, 0xE3 is written as "3". Codes that do not start with E keep
                         // both digits. The parser reverses this by trying 'E' plus one digit first
                         // and two digits second.
-                        RuleBuffer = RuleBuffer + action.ADFValue.ToString("X2").TrimStart(new char[] { 'E' });
+                        RuleBuffer = RuleBuffer + action.ADFValue.ToString("X2").TrimStart(new char[] { ADFConstants.PLACEHOLDER_CHAR });
 
                         if (action.ValueType == "BYTE")
                         {
@@ -546,7 +546,7 @@ namespace NGADFMachine
                     // The rule is padded with a trailing 'E' to an even number of characters, so
                     // the buffer always splits into whole bytes. When parsing, a lone 'E' at the
                     // end of the action list is treated as this padding and not as an action.
-                    RuleBuffer += (RuleBuffer.Length % 2 == 1) ? Convert.ToString('E') : string.Empty;
+                    RuleBuffer += (RuleBuffer.Length % 2 == 1) ? Convert.ToString(ADFConstants.PLACEHOLDER_CHAR) : string.Empty;
 
                     // Each rule is written as a two-digit hex length followed by the rule itself.
                     // The length counts hex characters, not bytes, because the parser reads

@@ -12,8 +12,8 @@ namespace NGADFMachine.Tests
     {
         public static readonly string CodecDefPath = Path.Combine(AppContext.BaseDirectory, "ADF_CODEC_DEF.xml");
 
-        // Set 0: Code 39 and Code 128, length 12, "AB" as the whole code, then one action of each kind;
-        // "1" at position 4, skip 2, send all. Set 2: QR, "XYZ" anywhere, send all.
+        // Set 0: Code 39 and Code 128, length 12, "AB" anywhere, then one action of each kind;
+        // "1" at position 4, skip 2, send all. Set 2: QR, "XYZ" at the start, send all.
         public const string Buffer =
             "0x03 0x38 0x11 0xD0 0x3D 0x08 0x70 0xCC 0x02 0x41 0x42 0xF1 0x20 0x13 0x01 0x40 0xD5 0x41 0x60 0x5A " +
             "0x02 0x68 0x69 0xB0 0x16 0x10 0x16 0x2D 0x10 0x3E 0x12 0x11 0xD0 0xB9 0x04 0x01 0x31 0xF7 0x02 0x1E " +
@@ -88,9 +88,9 @@ namespace NGADFMachine.Tests
             Assert.Equal((0, 0), (atPosition.BarcodeLength, atPosition.CodeLengthSelection));
             Assert.Equal(new[] { 0xE7, 0xE1 }, atPosition.ADFActions.Select(a => a.ADFValue));
 
-            ADFRule anywhere = ruleSets[2].Rules[0];
-            Assert.Equal("QR", Assert.Single(anywhere.SelectedBarcodes).CodeType);
-            Assert.Equal(("XYZ", 1, 1), (anywhere.StringToMatch, anywhere.StringToMatchPosition, anywhere.StringToMatchPositionOption));
+            ADFRule atStart = ruleSets[2].Rules[0];
+            Assert.Equal("QR", Assert.Single(atStart.SelectedBarcodes).CodeType);
+            Assert.Equal(("XYZ", 1, 1), (atStart.StringToMatch, atStart.StringToMatchPosition, atStart.StringToMatchPositionOption));
         }
 
         [Fact]
