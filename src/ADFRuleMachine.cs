@@ -159,23 +159,23 @@ namespace NGADFMachine
                 string processedBuffer = " " + ADFBuffer.Trim().ToUpper();
                 processedBuffer = processedBuffer.Replace(" 0X", "").Trim();
 
-                int RuleSetRulecount = 0;
+                int RuleLength = 0;
                 int Rulesetindex = 0;
 
-                // get number of rulesets in the buffer
-                int RuleSetCount = Convert.ToInt32(processedBuffer.Substring(0, 2), 16);
+                // get the number of rules in the buffer
+                int RuleCount = Convert.ToInt32(processedBuffer.Substring(0, 2), 16);
                 processedBuffer = processedBuffer.Remove(0, 2);
 
-                // itereate the rulesets
-                for (int rulesetIndex = 0; rulesetIndex < RuleSetCount; rulesetIndex++)
+                // iterate the rules
+                for (int ruleIndex = 0; ruleIndex < RuleCount; ruleIndex++)
                 {
-                    // get the number of rules in the ruleset
-                    RuleSetRulecount = Convert.ToInt32(processedBuffer.Substring(0, 2), 16);
+                    // get the length of the rule, in hex characters
+                    RuleLength = Convert.ToInt32(processedBuffer.Substring(0, 2), 16);
                     processedBuffer = processedBuffer.Remove(0, 2);
 
                     // Process the rule
-                    string rulebuffer = processedBuffer.Substring(0, RuleSetRulecount);
-                    processedBuffer = processedBuffer.Remove(0, RuleSetRulecount);
+                    string rulebuffer = processedBuffer.Substring(0, RuleLength);
+                    processedBuffer = processedBuffer.Remove(0, RuleLength);
 
                     string ruleType = rulebuffer.Substring(0, ADFConstants.CRITERIA_START_ID.Length);
                     rulebuffer = rulebuffer.Remove(0, ADFConstants.CRITERIA_START_ID.Length);
@@ -458,17 +458,17 @@ namespace NGADFMachine
         public string GetADFBuffer(Dictionary<int, ADFRuleSet> RuleSets, GlobalEnumerations.ADFBufferType FormatType)
         {
             string ResultADFBuffer = "";
-            int RuleSetcount = 0;
+            int RuleCount = 0;
 
             // Loop for each Rule Set
             foreach (ADFRuleSet Ruleset in RuleSets.Values)
             {
-                RuleSetcount += Ruleset.Rules.Count;
+                RuleCount += Ruleset.Rules.Count;
 
                 // Rule sets other than 0 tag each rule with 'A' plus the set index, and the parser
                 // routes the rule back to that set. Rules without the tag land in set 0. Only one
                 // character is read back as a hex digit, so the index must stay a single digit.
-                string h = Ruleset.Index == 0 ? string.Empty : (Convert.ToString(ADFConstants.CRITERIA_RULESET_ID) + Ruleset.Index.ToString());
+                string RuleSetCriterion = Ruleset.Index == 0 ? string.Empty : (Convert.ToString(ADFConstants.CRITERIA_RULESET_ID) + Ruleset.Index.ToString());
 
                 foreach (ADFRule rule in Ruleset.Rules)
                 {
@@ -476,7 +476,7 @@ namespace NGADFMachine
 
                     // Rules are always written with type "11". The parser also accepts "10".
                     RuleBuffer += ADFConstants.CRITERIA_START_ID;
-                    RuleBuffer += h;
+                    RuleBuffer += RuleSetCriterion;
 
                     // Selected Barcodes
                     foreach (ADFBarcode barcode in rule.SelectedBarcodes)
@@ -558,7 +558,7 @@ namespace NGADFMachine
             // The leading count is the total number of rules across all rule sets, not the number
             // of rule sets. The parser loops this many times and reads one length-prefixed rule
             // each time.
-            ResultADFBuffer = RuleSetcount.ToString("X2") + ResultADFBuffer;
+            ResultADFBuffer = RuleCount.ToString("X2") + ResultADFBuffer;
 
             string retValue = "";
             switch (FormatType)
