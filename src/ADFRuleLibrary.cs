@@ -209,7 +209,7 @@ namespace NGADFMachine
             catch (SaveRuleToLibraryFailedException srlfEx)
             {
                 returnValue = false;
-                throw new SaveRuleToLibraryFailedException("Saving Rules To Library Failed:" + srlfEx.Message + "\n" + srlfEx.StackTrace, srlfEx.InnerException == null ? null : srlfEx.InnerException);
+                throw new SaveRuleToLibraryFailedException("Saving Rules To Library Failed:" + srlfEx.Message + "\n" + srlfEx.StackTrace, srlfEx.InnerException);
             }
             catch (Exception ex)
             {
@@ -286,7 +286,7 @@ namespace NGADFMachine
             catch (ImportFromFileFailedException ioe)
             {
                 returnValue = false;
-                throw new ImportFromFileFailedException("Import From The File Failed: " + ioe.Message + "\n" + ioe.StackTrace, ioe.InnerException == null ? null : ioe.InnerException);
+                throw new ImportFromFileFailedException("Import From The File Failed: " + ioe.Message + "\n" + ioe.StackTrace, ioe.InnerException);
 
             }
             catch (Exception ex)
@@ -408,7 +408,7 @@ namespace NGADFMachine
             catch (ExportLibraryToFileFailedException elfEx)
             {
                 returnValue = false;
-                throw new ExportLibraryToFileFailedException("Export Library To File Failed: " + elfEx.Message + "\n" + elfEx.StackTrace, elfEx.InnerException == null ? null : elfEx.InnerException);
+                throw new ExportLibraryToFileFailedException("Export Library To File Failed: " + elfEx.Message + "\n" + elfEx.StackTrace, elfEx.InnerException);
             }
             catch (Exception exNew)
             {
@@ -482,7 +482,7 @@ namespace NGADFMachine
             catch (SaveRuleToLibraryFailedException srftl)
             {
                 returnValue = false;
-                throw new DeleteRuleFromLibraryFailedException("Deletion Of Rules From The Library Failed: " + srftl.Message + "\n" + srftl.StackTrace, srftl.InnerException == null ? null : srftl.InnerException);
+                throw new DeleteRuleFromLibraryFailedException("Deletion Of Rules From The Library Failed: " + srftl.Message + "\n" + srftl.StackTrace, srftl.InnerException);
             }
             catch (Exception ns)
             {

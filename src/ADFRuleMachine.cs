@@ -127,9 +127,7 @@ namespace NGADFMachine
         /// <returns>ADFGlobalData - the initialised global data</returns>
         public ADFGlobalData InitialiseADF(string ADFVersion)
         {
-            ADFGlobalData globalData = InitialiseADF(ADFVersion,
-                                                     new List<string>(), ADFConstants.ACTION_MEM_PER_RULE_MAX, ADFConstants.CRITERIA_MEM_PER_RULE_MAX, ADFConstants.TOT_MEMORY_MAX);
-            return globalData;
+            return InitialiseADF(ADFVersion, new List<string>(), ADFConstants.ACTION_MEM_PER_RULE_MAX, ADFConstants.CRITERIA_MEM_PER_RULE_MAX, ADFConstants.TOT_MEMORY_MAX);
         }
 
         /// <summary>
@@ -193,7 +191,7 @@ namespace NGADFMachine
 
                         while (rulebuffer.Length >= 1)
                         {
-                            char opcode = rulebuffer.Substring(0, 1)[0];
+                            char opcode = rulebuffer[0];
                             rulebuffer = rulebuffer.Remove(0, 1);
 
                             switch (opcode)
@@ -282,10 +280,8 @@ namespace NGADFMachine
                                             }
                                             else
                                             {
-                                                int maybeAnAction = 0;
-
                                                 // Check if we have an action opcode at the start
-                                                maybeAnAction = Convert.ToInt32((Convert.ToString(ADFConstants.PLACEHOLDER_CHAR) + rulebuffer.Substring(0, 1)), 16);
+                                                int maybeAnAction = Convert.ToInt32(Convert.ToString(ADFConstants.PLACEHOLDER_CHAR) + rulebuffer.Substring(0, 1), 16);
 
                                                 if (AllActions.Where(c => c.ADFValue == maybeAnAction).Any())
                                                 {
@@ -658,9 +654,7 @@ namespace NGADFMachine
             int criteria = GetRuleCriteriaBufferSize(adfRule);
 
             // The action size is what the actions add on top of the criteria-only figure.
-            int actions = fullrule - (
-                                       criteria
-                                      );
+            int actions = fullrule - criteria;
 
             return actions;
         }
@@ -1103,9 +1097,7 @@ namespace NGADFMachine
         /// </summary>
         string GetBSTRinHex(string ASCIIstr)
         {
-            string Maxlength = ASCIIstr.Length.ToString("X2");
-
-            string hex = Maxlength;
+            string hex = ASCIIstr.Length.ToString("X2");
 
             foreach (char c in ASCIIstr)
             {
