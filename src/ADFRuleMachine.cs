@@ -127,7 +127,7 @@ namespace NGADFMachine
         /// <returns>ADFGlobalData - the initialised global data</returns>
         public ADFGlobalData InitialiseADF(string ADFVersion)
         {
-            return InitialiseADF(ADFVersion, new List<string>(), ADFConstants.ACTION_MEM_PER_RULE_MAX, ADFConstants.CRITERIA_MEM_PER_RULE_MAX, ADFConstants.TOT_MEMORY_MAX);
+            return InitialiseADF(ADFVersion, new List<string>());
         }
 
         /// <summary>
